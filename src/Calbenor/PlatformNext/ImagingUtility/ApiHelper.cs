@@ -53,7 +53,7 @@ namespace Calbenor.PlatformNext.ImagingUtility
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
 
             // Synchronous send; this method blocks the BackgroundWorker thread, not the UI thread.
-            var response = this._httpClient.Send(request);
+            var response = this._httpClient.SendAsync(request).GetAwaiter().GetResult();
             if (!response.IsSuccessStatusCode)
             {
                 var responseText = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();

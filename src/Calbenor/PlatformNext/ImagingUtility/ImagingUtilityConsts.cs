@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace Calbenor.PlatformNext.ImagingUtility;
@@ -83,7 +84,7 @@ public class ImagingUtilityConsts
 
         if (uri.Host.EndsWith(".calbenor.com", StringComparison.OrdinalIgnoreCase))
         {
-            var subdomain = uri.Host.Replace(".calbenor.com", "", StringComparison.OrdinalIgnoreCase);
+            var subdomain = Regex.Replace(uri.Host, Regex.Escape(".calbenor.com"), "", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
             // Dots become dashes so the stub stays one token in the file name.
             return subdomain.Replace(".", "-");
         }

@@ -619,12 +619,12 @@ public partial class MainForm : XtraForm
 
                 using (var writer = zipArchive.CreateEntry(checkRecord.FrontImage).Open())
                 {
-                    writer.Write(check.FrontImage);
+                    writer.Write(check.FrontImage ?? Array.Empty<byte>(), 0, check.FrontImage?.Length ?? 0);
                 }
 
                 using (var writer = zipArchive.CreateEntry(checkRecord.BackImage).Open())
                 {
-                    writer.Write(check.BackImage);
+                    writer.Write(check.BackImage ?? Array.Empty<byte>(), 0, check.BackImage?.Length ?? 0);
                 }
 
                 // Percentage of checks packed so far. For example, 3 of 8 gives (int)37.5 = 37.
@@ -916,7 +916,7 @@ public partial class MainForm : XtraForm
         var micr = _micrParser.NormalizeMicr(_ranger.GetMicrText(1).Trim());
         // When the normalized MICR text has no 'o' in either case, the OCR reader's text is used
         // instead.
-        if (!micr.Contains('o', StringComparison.InvariantCultureIgnoreCase))
+        if (micr.IndexOf("o", StringComparison.InvariantCultureIgnoreCase) < 0)
         {
             micr = _micrParser.NormalizeMicr(_ranger.GetOcrText(1).Trim());
         }

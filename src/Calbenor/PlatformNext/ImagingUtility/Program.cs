@@ -56,28 +56,29 @@ static class Program
             // Runs before any argument handling or UI, because Velopack launches the app with its
             // own hook arguments during install, update and uninstall.
             VelopackApp.Build()
-                .WithBeforeUninstallFastCallback(v => {
+                .OnBeforeUninstallFastCallback(v => {
                     IsWithFastCallback = true;
                 })
-                .WithBeforeUpdateFastCallback(v => {
+                .OnBeforeUpdateFastCallback(v => {
                     IsWithFastCallback = true;
                 })
-                .WithAfterInstallFastCallback(v => {
+                .OnAfterInstallFastCallback(v => {
                     IsWithFastCallback = true;
                 })
-                .WithAfterUpdateFastCallback(v => {
+                .OnAfterUpdateFastCallback(v => {
                     IsWithFastCallback = true;
                 })
-                .WithFirstRun(v => {
+                .OnFirstRun(v => {
                     // for post-install actions - recommended
                     IsWithFirstRun = true;
                 })
-                .WithRestarted(v => {
+                .OnRestarted(v => {
                     // for post-update actions - recommended
                     IsWithRestarted = true;
                 })
                 // this line should NOT be wrapped in an `if debug` and should NOT modify client state
-                .Run(new SerilogLoggerFactory(Log.Logger, false, null).CreateLogger("Velopack"));
+                .SetLogger(new VelopackLogger(new SerilogLoggerFactory(Log.Logger, false, null).CreateLogger("Velopack")))
+                .Run();
 
             // The first launch after install comes from the installer, not from a website link, so
             // it exits quietly instead of showing the "launch from the website" error.
@@ -93,14 +94,14 @@ static class Program
                 
                 // The browser's sign-in redirect starts a second copy of the app. That copy only
                 // passes the URL to the copy waiting in SignInManager, then ends.
-                if (args[0].StartsWith(ImagingUtilityConsts.AppProtocol + "://callback/login", StringComparison.OrdinalIgnoreCase))
+                if (args[0].StartsWith(ImagingUtilityConsts.CustomUriScheme + "://callback/login", StringComparison.OrdinalIgnoreCase))
                 {
                     Log.Information("Login callback");
                     // This short-lived process logs to the same shared daily file as the main one.
                     // The process id in each line tells the two apart.
                     ProcessCallbackAsync(args[0]).GetAwaiter().GetResult();
                 }
-                else if (args[0].StartsWith(ImagingUtilityConsts.AppProtocol + "://launch", StringComparison.OrdinalIgnoreCase))
+                else if (args[0].StartsWith(ImagingUtilityConsts.CustomUriScheme + "://launch", StringComparison.OrdinalIgnoreCase))
                 {
                     Log.Information("Launch");
 

@@ -5,6 +5,9 @@ namespace Calbenor.PlatformNext.ImagingUtility.Models;
 public class CheckDbContext : DbContext
 {
     public DbSet<Check> Checks { get; set; }
+
+    // Without the batteries bundle the native e_sqlite3 provider is set once here.
+    static CheckDbContext() => SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_e_sqlite3());
     
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
     {

@@ -26,7 +26,7 @@ public class SignInManager
 
             // Must match the prefix that Program checks for, or the redirect is logged as unknown
             // args.
-            var redirectUri = $"{ImagingUtilityConsts.AppProtocol}://callback/login";
+            var redirectUri = $"{ImagingUtilityConsts.CustomUriScheme}://callback/login";
             var options = new OidcClientOptions
             {
                 Authority = ImagingUtilityConsts.ApiBaseUri,
