@@ -17,7 +17,7 @@ public class RegistryConfig
 
     public void Configure()
     {
-        var exePath = System.Reflection.Assembly.GetEntryAssembly()!.Location;
+        var exePath = Application.ExecutablePath;
         using var schemeKey = Registry.CurrentUser.CreateSubKey($@"Software\Classes\{_scheme}");
         SetIfDifferent(schemeKey, "", $"URL:{_scheme}");
         SetIfDifferent(schemeKey, "URL Protocol", "");
