@@ -250,7 +250,7 @@ public partial class MainForm : XtraForm
             if (_dbContext is null)
             {
                 _dbContext = new CheckDbContext();
-                _dbContext.Database.MigrateAsync().GetAwaiter().GetResult();
+                _dbContext.Database.Migrate();
             }
 
             _dbContext.Checks.Load();
