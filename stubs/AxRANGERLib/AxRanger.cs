@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace AxRANGERLib
@@ -30,6 +31,8 @@ namespace AxRANGERLib
         public event _DRangerEvents_TransportSetItemOutputEventHandler TransportSetItemOutput;
         public event _DRangerEvents_TransportItemInPocketEventHandler TransportItemInPocket;
         public event EventHandler TransportIsDead;
+
+        private const int FeedIntervalMilliseconds = 300;
 
         public static string HopperDirectory => Environment.GetEnvironmentVariable("RANGER_HOPPER");
 
@@ -124,7 +127,7 @@ namespace AxRANGERLib
 
         public string GetOcrText(int reader) => _ocrText;
 
-        /// <summary>Feeds one item, then posts the next step, so a stop request is seen between items.</summary>
+        /// <summary>Feeds one item, then the next after the feed interval, so a stop request is seen between items.</summary>
         private void FeedNext()
         {
             if (_state != 5)
@@ -156,7 +159,7 @@ namespace AxRANGERLib
             TransportNewItem?.Invoke(this, EventArgs.Empty);
             TransportSetItemOutput?.Invoke(this, new _DRangerEvents_TransportSetItemOutputEvent());
             TransportItemInPocket?.Invoke(this, new _DRangerEvents_TransportItemInPocketEvent());
-            Post(FeedNext);
+            Task.Delay(FeedIntervalMilliseconds).ContinueWith(_ => Post(FeedNext));
         }
 
         private void LoadImage(int side, string path)

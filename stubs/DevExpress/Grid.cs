@@ -62,9 +62,15 @@ namespace DevExpress.XtraGrid
         {
         }
 
+        /// <summary>The columns are made once the bound list's item type is known.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            (MainView as GridView)?.Attach(Grid);
+        }
+
         public void EndInit()
         {
-            (MainView as GridView)?.Attach(Grid);
             if (UseEmbeddedNavigator)
             {
                 var navigator = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 30 };

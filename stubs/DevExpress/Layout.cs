@@ -41,7 +41,10 @@ namespace DevExpress.Utils.Layout
         {
         }
 
-        /// <summary>Absolute sizes stay, AutoSize fits the content and Relative shares what is left.</summary>
+        /// <summary>
+        /// Absolute sizes stay, AutoSize fits the content and Relative shares what is left; with no
+        /// Relative row, the last row takes what is left.
+        /// </summary>
         public void EndInit()
         {
             ColumnCount = Columns.Count;
@@ -56,6 +59,11 @@ namespace DevExpress.Utils.Layout
             foreach (var row in Rows)
             {
                 RowStyles.Add(new RowStyle(ToSizeType(row.Style), row.Style == TablePanelEntityStyle.AutoSize ? 0 : row.Height));
+            }
+
+            if (RowCount > 0 && Rows.TrueForAll(r => r.Style != TablePanelEntityStyle.Relative))
+            {
+                RowStyles[RowCount - 1] = new RowStyle(SizeType.Percent, 100);
             }
         }
 

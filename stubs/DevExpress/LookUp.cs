@@ -50,7 +50,7 @@ namespace DevExpress.Data.ODataLinq
                 query = query.Provider.CreateQuery(Expression.Call(typeof(Queryable), "Where", new[] { query.ElementType }, query.Expression, Expression.Quote(lambda)));
             }
 
-            return query.Cast<object>().ToList();
+            return Enumerable.Cast<object>(query).ToList();
         }
     }
 }
@@ -140,17 +140,17 @@ namespace DevExpress.XtraEditors
 
         public PopupSearchLookUpEditForm GetPopupEditForm() => _popup;
 
-        /// <summary>Lists the rows to pick from; a double-click or Enter picks the current row.</summary>
+        /// <summary>Lists the rows to pick from; a click or Enter picks a row.</summary>
         public void ShowPopup()
         {
             _rows = LoadRows();
             _popup?.Dispose();
             _popup = new PopupSearchLookUpEditForm { Text = Properties.NullText, Width = Width };
+            Properties.PopupView?.Attach(_popup.Grid);
             _popup.Grid.ReadOnly = true;
             _popup.Grid.AllowUserToAddRows = false;
-            Properties.PopupView?.Attach(_popup.Grid);
             _popup.Grid.DataSource = _rows;
-            _popup.Grid.CellDoubleClick += (s, e) => PickRow(e.RowIndex);
+            _popup.Grid.CellClick += (s, e) => PickRow(e.RowIndex);
             _popup.Grid.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter)
