@@ -39,6 +39,7 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             Grid.Dock = DockStyle.Fill;
+            Grid.AutoGenerateColumns = false;
             Controls.Add(Grid);
         }
 
@@ -62,11 +63,14 @@ namespace DevExpress.XtraGrid
         {
         }
 
-        /// <summary>The columns are made once the bound list's item type is known.</summary>
+        /// <summary>The columns are made once, when the bound list's item type is known.</summary>
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
-            (MainView as GridView)?.Attach(Grid);
+            if (Grid.Columns.Count == 0)
+            {
+                (MainView as GridView)?.Attach(Grid);
+            }
         }
 
         public void EndInit()
