@@ -146,6 +146,9 @@ public partial class MainForm : XtraForm
     {
         _loginResult = null;
         _ranger?.StopFeeding();
+        // The session's check context is let go, so the next login opens its own user's file.
+        _dbContext?.Dispose();
+        _dbContext = null;
         merchantLookUp.Clear();
         menuItemLoginLogout.Caption = "Login";
         UpdateStatusText("Login to get started");
