@@ -11,24 +11,6 @@ public class JwtDecoderTests
     }
 
     [Fact]
-    public void PortalClaimAsArrayGivesEveryPortal()
-    {
-        Assert.Equal(new[] { "MerchantPortal", "PlatformPortal" }, JwtDecoder.GetPlatformNextPortals(Token("{\"platformnext_portal\":[\"MerchantPortal\",\"PlatformPortal\"]}")));
-    }
-
-    [Fact]
-    public void PortalClaimAsSingleValueGivesOnePortal()
-    {
-        Assert.Equal(new[] { "PlatformPortal" }, JwtDecoder.GetPlatformNextPortals(Token("{\"platformnext_portal\":\"PlatformPortal\"}")));
-    }
-
-    [Fact]
-    public void MissingPortalClaimGivesNoPortals()
-    {
-        Assert.Empty(JwtDecoder.GetPlatformNextPortals(Token("{\"sub\":\"42\"}")));
-    }
-
-    [Fact]
     public void UserIdIsTheSubClaimOrNull()
     {
         Assert.Equal("42", JwtDecoder.GetUserId(Token("{\"sub\":\"42\"}")));

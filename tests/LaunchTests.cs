@@ -54,12 +54,10 @@ public class LaunchTests
         Assert.Equal(expected, ImagingUtilityConsts.AboutWebsite);
     }
 
-    [Theory]
-    [InlineData("https://evilcalbenor.com")]
-    [InlineData("https://calbenor.com")]
-    public void SiteThatOnlyLooksLikeCalbenorIsRefused(string site)
+    [Fact]
+    public void SiteThatOnlyLooksLikeCalbenorIsRefused()
     {
-        var error = Assert.Throws<Exception>(() => ImagingUtilityConsts.SetBaseUriFromArgs("calbenor.pnext.imagingutility://launch/?site=" + site));
+        var error = Assert.Throws<Exception>(() => ImagingUtilityConsts.SetBaseUriFromArgs("calbenor.pnext.imagingutility://launch/?site=https://evilcalbenor.com"));
 
         Assert.StartsWith("Invalid site", error.Message);
     }

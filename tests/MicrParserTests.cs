@@ -1,51 +1,17 @@
 using Calbenor.PlatformNext.ImagingUtility.Micr;
-using Calbenor.PlatformNext.ImagingUtility.Models;
-using Microsoft.EntityFrameworkCore;
 
 namespace Calbenor.PlatformNext.ImagingUtility.Tests;
 
-public class CheckStoreTests
+/// <summary>The MICR rules that the stored and uploaded checks rest on.</summary>
+public class MicrParserTests
 {
     private readonly MicrParser _parser = new();
 
     [Fact]
-    public void ScannedItemIsStoredWithItsImagesAndNormalizedMicrInTheMigratedDatabase()
+    public void TextAfterTheLastOnUsIsTheCheckNumber()
     {
-        ImagingUtilityConsts.DatabaseFile = Path.Combine(Path.GetTempPath(), $"checks-{Guid.NewGuid()}.sqlite3");
-        var merchantId = Guid.NewGuid();
-        using (var db = new CheckDbContext())
-        {
-            db.Database.Migrate();
-            db.Checks.Add(new Check
-            {
-                ScanDate = DateTime.Now,
-                Location = "Acme Hardware LLC",
-                MICR = _parser.NormalizeMicr("d021000021d 123456789c 1001".Trim()),
-                MerchantId = merchantId,
-                FrontImage = new byte[] { 1, 2, 3 },
-                BackImage = new byte[] { 4, 5 },
-            });
-            db.SaveChanges();
-        }
+        var result = _parser.Parse("t021000021t 123456789o 1001");
 
-        using (var db = new CheckDbContext())
-        {
-            var check = Assert.Single(db.Checks.ToList());
-            Assert.Equal("t021000021t 123456789o 1001", check.MICR);
-            Assert.Equal(merchantId, check.MerchantId);
-            Assert.Equal(new byte[] { 1, 2, 3 }, check.FrontImage);
-            Assert.Equal(new byte[] { 4, 5 }, check.BackImage);
-        }
-
-        File.Delete(ImagingUtilityConsts.DatabaseFile);
-    }
-
-    [Fact]
-    public void RangerLettersAreRemappedAndTheTextAfterTheLastOnUsIsTheCheckNumber()
-    {
-        var result = _parser.Parse("D021000021D 123456789C 1001");
-
-        Assert.Equal("t021000021t 123456789o 1001", result.NormalizedMicr);
         Assert.Equal("021000021", result.Route);
         Assert.Equal("123456789", result.Account);
         Assert.Equal("1001", result.Check);

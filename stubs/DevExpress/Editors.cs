@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -19,11 +20,36 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
+    /// <summary>Shows the text in a modal XtraForm with a button for each answer; the stand-in draws no icon.</summary>
     public static class XtraMessageBox
     {
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon = MessageBoxIcon.None)
         {
-            return MessageBox.Show(text, caption, buttons, icon);
+            var answers = buttons == MessageBoxButtons.YesNo ? new[] { DialogResult.Yes, DialogResult.No }
+                : buttons == MessageBoxButtons.OKCancel ? new[] { DialogResult.OK, DialogResult.Cancel }
+                : new[] { DialogResult.OK };
+            using var form = new XtraForm
+            {
+                Text = caption,
+                FormBorderStyle = FormBorderStyle.FixedDialog,
+                MinimizeBox = false,
+                MaximizeBox = false,
+                ShowInTaskbar = false,
+                StartPosition = FormStartPosition.CenterParent,
+                AutoSize = true,
+                AutoSizeMode = AutoSizeMode.GrowAndShrink,
+            };
+            var buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+            foreach (var answer in answers.Reverse())
+            {
+                buttonPanel.Controls.Add(new Button { Text = answer.ToString(), DialogResult = answer });
+            }
+
+            form.Controls.Add(new Label { Text = text, AutoSize = true, MaximumSize = new Size(600, 0), Padding = new Padding(20), Dock = DockStyle.Top });
+            form.Controls.Add(buttonPanel);
+            form.AcceptButton = (IButtonControl)buttonPanel.Controls[buttonPanel.Controls.Count - 1];
+            form.CancelButton = (IButtonControl)buttonPanel.Controls[0];
+            return form.ShowDialog();
         }
     }
 
