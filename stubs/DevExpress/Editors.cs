@@ -1,9 +1,9 @@
 // Stand-in for DevExpress (no registry serves it): the XtraEditors controls the imaging utility's
 // form uses, each built on the matching System.Windows.Forms control.
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -35,20 +35,20 @@ namespace DevExpress.XtraEditors
                 MinimizeBox = false,
                 MaximizeBox = false,
                 ShowInTaskbar = false,
-                StartPosition = FormStartPosition.CenterParent,
-                AutoSize = true,
-                AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                StartPosition = FormStartPosition.CenterScreen,
             };
-            var buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
-            foreach (var answer in answers.Reverse())
+            var label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(600, 0), Location = new Point(20, 20) };
+            form.Controls.Add(label);
+            var top = label.Bottom + 20;
+            var width = Math.Max(label.Right + 20, answers.Length * 100 + 20);
+            for (var i = 0; i < answers.Length; i++)
             {
-                buttonPanel.Controls.Add(new Button { Text = answer.ToString(), DialogResult = answer });
+                form.Controls.Add(new Button { Text = answers[i].ToString(), DialogResult = answers[i], Bounds = new Rectangle(width - (answers.Length - i) * 100, top, 90, 30) });
             }
 
-            form.Controls.Add(new Label { Text = text, AutoSize = true, MaximumSize = new Size(600, 0), Padding = new Padding(20), Dock = DockStyle.Top });
-            form.Controls.Add(buttonPanel);
-            form.AcceptButton = (IButtonControl)buttonPanel.Controls[buttonPanel.Controls.Count - 1];
-            form.CancelButton = (IButtonControl)buttonPanel.Controls[0];
+            form.ClientSize = new Size(width, top + 45);
+            form.AcceptButton = (IButtonControl)form.Controls[1];
+            form.CancelButton = (IButtonControl)form.Controls[answers.Length];
             return form.ShowDialog();
         }
     }
