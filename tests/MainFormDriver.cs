@@ -73,9 +73,9 @@ public sealed class MainFormDriver : IDisposable
     /// The browser step of the sign-in cannot run here, so the user's token is handed to the form,
     /// and what HandleLoginAsync does after a successful sign-in follows.
     /// </summary>
-    public string SignIn(string user, string portal = "MerchantPortal")
+    public string SignIn(string user)
     {
-        var token = JwtDecoderTests.Token($"{{\"sub\":\"{user}\",\"platformnext_portal\":\"{portal}\"}}");
+        var token = JwtDecoderTests.Token($"{{\"sub\":\"{user}\",\"platformnext_portal\":\"MerchantPortal\"}}");
         var login = new LoginResult();
         typeof(LoginResult).GetProperty(nameof(LoginResult.AccessToken))!.SetValue(login, token);
         typeof(MainForm).GetField("_loginResult", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(Form, login);

@@ -41,14 +41,16 @@ namespace DevExpress.XtraEditors
             form.Controls.Add(label);
             var top = label.Bottom + 20;
             var width = Math.Max(label.Right + 20, answers.Length * 100 + 20);
+            var answerButtons = new Button[answers.Length];
             for (var i = 0; i < answers.Length; i++)
             {
-                form.Controls.Add(new Button { Text = answers[i].ToString(), DialogResult = answers[i], Bounds = new Rectangle(width - (answers.Length - i) * 100, top, 90, 30) });
+                answerButtons[i] = new Button { Text = answers[i].ToString(), DialogResult = answers[i], Bounds = new Rectangle(width - (answers.Length - i) * 100, top, 90, 30) };
             }
 
+            form.Controls.AddRange(answerButtons);
             form.ClientSize = new Size(width, top + 45);
-            form.AcceptButton = (IButtonControl)form.Controls[1];
-            form.CancelButton = (IButtonControl)form.Controls[answers.Length];
+            form.AcceptButton = answerButtons[0];
+            form.CancelButton = answerButtons[answers.Length - 1];
             return form.ShowDialog();
         }
     }
