@@ -69,6 +69,7 @@ public class MainFormTests
 
         Assert.Equal(AcmeId, app.Field<SearchLookUpEdit>("merchantLookUp").EditValue);
         Assert.True(app.Field<SimpleButton>("btnScanChecks").Enabled);
+        Assert.InRange(app.Field<Control>("tablePanel1").ClientSize.Height - app.Field<Control>("gridChecks").Bottom, 0, 10);
         Assert.NotEmpty(server.Requests);
         Assert.All(server.Requests, r => Assert.Equal("Bearer " + token, r.Authorization));
     }

@@ -42,8 +42,7 @@ namespace DevExpress.Utils.Layout
         }
 
         /// <summary>
-        /// Absolute sizes stay, AutoSize fits the content and Relative shares what is left; with no
-        /// Relative row, the last row takes what is left.
+        /// Absolute sizes stay, AutoSize fits the content and Relative shares what is left.
         /// </summary>
         public void EndInit()
         {
@@ -59,11 +58,6 @@ namespace DevExpress.Utils.Layout
             foreach (var row in Rows)
             {
                 RowStyles.Add(new RowStyle(ToSizeType(row.Style), row.Style == TablePanelEntityStyle.AutoSize ? 0 : row.Height));
-            }
-
-            if (RowCount > 0 && Rows.TrueForAll(r => r.Style != TablePanelEntityStyle.Relative))
-            {
-                RowStyles[RowCount - 1] = new RowStyle(SizeType.Percent, 100);
             }
         }
 
