@@ -23,10 +23,11 @@ public class MainFormTests
         new() { ["Id"] = id, ["LegalName"] = legalName, ["DbaName"] = legalName, ["ExternalId"] = "X-1", ["IsActive"] = true, ["RecoveryService"] = recoveryService, ["NumericId"] = 1 };
 
     /// <summary>The platform's merchants OData service over the given rows, and its batch upload.</summary>
-    private static TestServer Platform(JObject[] merchants, int uploadStatus = 200, string uploadReply = "{}") => new((request, body) =>
+    private static TestServer Platform(JObject[] merchants, int uploadStatus = 200, string uploadReply = "{}", int uploadMilliseconds = 0) => new((request, body) =>
     {
         if (request.HttpMethod == "POST")
         {
+            Thread.Sleep(uploadMilliseconds);
             return (uploadStatus, "application/json", uploadReply);
         }
 
@@ -118,6 +119,29 @@ public class MainFormTests
         Assert.Equal(2, app.Grid.CurrentRow.Index);
         Assert.Empty(Directory.GetFiles(hopper));
         Assert.True(app.Field<SimpleButton>("btnSubmit").Enabled);
+    }
+
+    [Fact]
+    public void WhenFeedingStopsSubmitIsEnabledOnlyWithStoredChecksAndNoUploadRunning()
+    {
+        using var server = Platform(new[] { Acme }, uploadMilliseconds: 1500);
+        using var app = new MainFormDriver(server.BaseUri, Hopper());
+        app.SignIn(MainFormDriver.NewUser());
+        var scan = app.Field<SimpleButton>("btnScanChecks");
+        var submit = app.Field<SimpleButton>("btnSubmit");
+        var submitEnabledWhenStopped = new List<bool>();
+
+        scan.PerformClick();
+        app.Field<AxRANGERLib.AxRanger>("_ranger").TransportFeedingStopped += (s, e) => submitEnabledWhenStopped.Add(submit.Enabled);
+        app.PumpUntil(() => submitEnabledWhenStopped.Count == 1);
+        Environment.SetEnvironmentVariable("RANGER_HOPPER", Hopper("item1", "item2", "item3"));
+        scan.PerformClick();
+        app.PumpUntil(() => app.Grid.Rows.Count == 1);
+        submit.PerformClick();
+
+        Assert.Equal(new[] { false, false }, submitEnabledWhenStopped);
+        Assert.Single(server.Requests, r => r.Url.EndsWith("importFiles"));
+        Assert.Empty(app.Boxes);
     }
 
     [Fact]

@@ -387,8 +387,9 @@ public partial class MainForm : XtraForm
             return;
         }
 
-        // Submit needs a successful login, an open database and at least one stored check.
-        btnSubmit.Enabled = _loginResult is not null && !_loginResult.IsError && _dbContext is not null && _dbContext.Checks.Any();
+        // Submit needs a successful login, an open database, at least one stored check and no
+        // upload already running.
+        btnSubmit.Enabled = _loginResult is not null && !_loginResult.IsError && _dbContext is not null && _dbContext.Checks.Any() && !bwSubmitBatch.IsBusy;
     }
 
     private delegate void SubmitEnabledLogicDelegate();
@@ -887,7 +888,7 @@ public partial class MainForm : XtraForm
             btnScanChecks.Text = _scanText;
         }
 
-        btnSubmit.Enabled = true;
+        SubmitEnabledLogic();
     }
 
     private void _ranger_TransportNewItem(object? sender, EventArgs e)
