@@ -757,7 +757,8 @@ public partial class MainForm : XtraForm
 
     private void ShowImage(byte[] imageData)
     {
-        using var ms = new MemoryStream(imageData);
+        // The stream stays open: GDI+ reads from it for as long as the image lives.
+        var ms = new MemoryStream(imageData);
         var image = System.Drawing.Image.FromStream(ms);
         pictureBoxImageDisplay.Image = image;
         ShowPanel(panelImageDisplay);
