@@ -668,6 +668,7 @@ public partial class MainForm : XtraForm
         else
         {
             worker.ReportProgress(0, $"Upload Failed! Check the Log for more info.");
+            throw new Exception("Upload Failed! Check the Log for more info.");
         }
     }
 
