@@ -48,12 +48,12 @@ namespace Calbenor.PlatformNext.ImagingUtility
                 File = zipStream.ToArray()
             };
 
-            var request = new HttpRequestMessage(HttpMethod.Post, url);
+            using var request = new HttpRequestMessage(HttpMethod.Post, url);
             request.Content = new StringContent(JsonConvert.SerializeObject(createImportFileDto), Encoding.UTF8, "application/json");
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
 
             // Synchronous send; this method blocks the BackgroundWorker thread, not the UI thread.
-            var response = this._httpClient.SendAsync(request).GetAwaiter().GetResult();
+            using var response = this._httpClient.SendAsync(request).GetAwaiter().GetResult();
             if (!response.IsSuccessStatusCode)
             {
                 var responseText = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();

@@ -59,7 +59,7 @@ public class SignInManager
             _logger.LogDebug("Waiting on browser response");
             // With the default 90, this gives 90,000 ms. The pipe wait is then cancelled and
             // reported as a timeout.
-            var cts = new CancellationTokenSource(timeoutSeconds * 1000);
+            using var cts = new CancellationTokenSource(timeoutSeconds * 1000);
             try
             {
                 var response = await callback.RunServerAsync(cts.Token);
