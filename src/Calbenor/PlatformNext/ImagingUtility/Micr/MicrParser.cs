@@ -16,10 +16,10 @@ namespace Calbenor.PlatformNext.ImagingUtility.Micr
             result.NormalizedMicr = NormalizeMicr(micr);
 
             var onUsIndex = result.NormalizedMicr.IndexOf('o');
-            var auxIndex = result.NormalizedMicr.IndexOf('t');
+            var transitIndex = result.NormalizedMicr.IndexOf('t');
             // An on-us symbol before the first transit symbol means an auxiliary on-us field
             // precedes the routing number.
-            result.HasAuxiliaryOnUs = onUsIndex >= 0 && auxIndex >= 0 && onUsIndex < auxIndex;
+            result.HasAuxiliaryOnUs = onUsIndex >= 0 && transitIndex >= 0 && onUsIndex < transitIndex;
 
             string route = "";
             string auxOnUs = "";
