@@ -14,7 +14,7 @@ public class ImagingUtilityConsts
     /// <summary>
     /// Until SetUserDatabaseFile runs, this points at the shared file, not a per-user one.
     /// </summary>
-    public static string DatabaseFile { get; set; } = Path.Combine(DatabaseDirectory, "imagingutility.sqlite3");
+    public static string DatabaseFile { get; set; } = Path.Combine(DatabaseDirectory, _databaseFile);
     public static string DataDirectory
     {
         get

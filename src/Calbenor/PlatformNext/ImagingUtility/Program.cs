@@ -37,7 +37,7 @@ static class Program
         if(!Directory.Exists(ImagingUtilityConsts.LogDirectory))
             Directory.CreateDirectory(ImagingUtilityConsts.LogDirectory);
         
-        var registryConfig = new RegistryConfig("calbenor.pnext.imagingutility");
+        var registryConfig = new RegistryConfig(ImagingUtilityConsts.CustomUriScheme);
         registryConfig.Configure();
         
         // set up logging
@@ -143,7 +143,7 @@ static class Program
         // Single-instance guard. The mutex is requested as owned, and firstInstance is false when
         // another process already holds the name. It is disposed only after Application.Run
         // returns, so it covers the whole session.
-        var myMutex = new Mutex(true, "calbenor.pnext.imagingutility", out var firstInstance);
+        var myMutex = new Mutex(true, ImagingUtilityConsts.MutexName, out var firstInstance);
         try
         {
             if(!firstInstance)
