@@ -19,9 +19,8 @@ public class ImagingUtilityConsts
     {
         get
         {
-            var result = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                                      "Calbenor.PlatformNext.ImagingUtility");
-            return result;
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+                                "Calbenor.PlatformNext.ImagingUtility");
         }
     }
     public static string LogDirectory { get { return Path.Combine(DataDirectory, "Logs"); } }

@@ -44,8 +44,7 @@ public class JwtDecoder
     /// </summary>
     private static byte[] Base64UrlDecode(string input)
     {
-        var output = input;
-        output = output.Replace('-', '+').Replace('_', '/');
+        var output = input.Replace('-', '+').Replace('_', '/');
         switch (output.Length % 4)
         {
             case 0: break;

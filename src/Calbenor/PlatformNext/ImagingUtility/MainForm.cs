@@ -589,7 +589,6 @@ public partial class MainForm : XtraForm
     private void bwSubmitBatch_DoWork(object? sender, DoWorkEventArgs e)
     {
         var worker = sender as BackgroundWorker;
-        var progress = 0;
 
         using var zipStream = new MemoryStream();
 
@@ -633,7 +632,7 @@ public partial class MainForm : XtraForm
 
                 // Percentage of checks packed so far. For example, 3 of 8 gives (int)37.5 = 37.
                 // ValidateBatch has already ensured the total is not zero.
-                progress = (int)(((double)checkCount / totalChecks) * 100);
+                var progress = (int)(((double)checkCount / totalChecks) * 100);
                 worker!.ReportProgress(progress, "Preparing batch for upload...");
             }
 
@@ -654,15 +653,13 @@ public partial class MainForm : XtraForm
             }
         }
 
-        progress = 0;
-        worker!.ReportProgress(progress, "Uploading...");
+        worker!.ReportProgress(0, "Uploading...");
 
         // Local checks are deleted only after a successful upload. A failed upload keeps the batch
         // for another attempt.
         if (_apiHelper.UploadBatch(worker, zipStream, _loginResult?.AccessToken))
         {
-            progress = 100;
-            worker.ReportProgress(progress, "Upload Complete. Deleting Batch...");
+            worker.ReportProgress(100, "Upload Complete. Deleting Batch...");
             DeleteAllChecks();
         }
         else

@@ -18,6 +18,6 @@ internal class VelopackLogger : IVelopackLogger
 
     public void Log(VelopackLogLevel logLevel, string? message, Exception? exception)
     {
-        _logger.Log((LogLevel)(int)logLevel, exception, message);
+        _logger.Log((LogLevel)logLevel, exception, message);
     }
 }
